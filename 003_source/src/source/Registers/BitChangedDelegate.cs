@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void BitChangedDelegate(object sender, BitEvent e);
+}

@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void BitClickedDelegate(object sender, BitEvent e);
+}

@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void BitColorChangedDelegate(object sender, BitEvent e);
+}

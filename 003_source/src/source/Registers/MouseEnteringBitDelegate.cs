@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void MouseEnteringBitDelegate(object sender, BitEvent e);
+}

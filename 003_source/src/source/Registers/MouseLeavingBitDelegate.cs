@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void MouseLeavingBitDelegate(object sender, BitEvent e);
+}

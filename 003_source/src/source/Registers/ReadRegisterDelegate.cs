@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void ReadRegisterDelegate(object sender, RegisterEvent e);
+}

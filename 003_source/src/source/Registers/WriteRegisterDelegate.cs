@@ -1,0 +1,4 @@
+namespace LorreVia.Registers
+{
+    public delegate void WriteRegisterDelegate(object sender, RegisterEvent e);
+}
