@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void BitChangedDelegate(object sender, BitEvent e);
-}

@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void BitClickedDelegate(object sender, BitEvent e);
-}

@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void BitColorChangedDelegate(object sender, BitEvent e);
-}

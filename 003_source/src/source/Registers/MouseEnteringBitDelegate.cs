@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void MouseEnteringBitDelegate(object sender, BitEvent e);
-}

@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void MouseLeavingBitDelegate(object sender, BitEvent e);
-}

@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void ReadRegisterDelegate(object sender, RegisterEvent e);
-}

@@ -1,4 +1,0 @@
-namespace LorreVia.Registers
-{
-    public delegate void WriteRegisterDelegate(object sender, RegisterEvent e);
-}
