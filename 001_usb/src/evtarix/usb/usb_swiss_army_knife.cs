@@ -822,9 +822,10 @@ namespace evtarix.usb
 							display_text += " " + cmd.data[i + 4].ToString("X2");
 						}
 					}
+					byte read_count = cmd.data[3];
 					USB.SPIRead(ref cmd.data);
 					display_text += "\nReceived data...";
-					for (int i = 0; i < cmd.data[3]; i++)
+					for (int i = 0; i < read_count; i++)
 					{
 						if ((i % 16) == 0)
 							display_text += "\n";
