@@ -1047,10 +1047,11 @@ namespace evtarix.usb
 			DevAddress.Value = (byte)(dev_addr & 0x7F);
 			USBCommand cmd = new USBCommand(USBCommands.GenericRead, 64);
 			cmd.parm1 = dev_addr;
-			cmd.parm2 = data.Length;
+			cmd.parm2 = data.Length + 1;
 			cmd.parm3 = read_cnt;
+			cmd.data[0] = command;
 			for (int i = 0; i < data.Length; i++)
-				cmd.data[i] = data[i];
+				cmd.data[i + 1] = data[i];
 			ExecuteUSBCommand(ref cmd);
 			byte[] to_return = new byte[read_cnt];
 			for (int i = 2; i < Math.Min(cmd.data.Length, read_cnt + 2); i++)
