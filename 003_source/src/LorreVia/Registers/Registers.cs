@@ -1445,6 +1445,7 @@ namespace LorreVia.Registers
       public void ResumeLayout()
       {
          suspend_layout = false;
+         build_control();
          base.ResumeLayout();
       }
       public void ResumeLayout(bool performLayout)
