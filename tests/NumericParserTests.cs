@@ -1,0 +1,125 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using NUnit.Framework;
+using LorreVia;
+using Result = LorreVia.NumericParser.ParseResult;
+
+namespace Tests
+{
+    [TestFixture, RequiresSTA]
+    public class NumericParserTests
+    {
+        static double Parse(string s, Result expected)
+        {
+            double v;
+            Assert.AreEqual(expected, NumericParser.ParseEngineeringNumber(out v, s), s);
+            return v;
+        }
+
+        static int ParseUnits(string s, string[] units, Result expected, double value)
+        {
+            double v;
+            int index;
+            Assert.AreEqual(expected, NumericParser.ParseEngineeringNumber(out v, s, units, out index), s);
+            if (expected == Result.OK)
+                Assert.AreEqual(value, v, 1e-12, s);
+            return index;
+        }
+
+        [Test]
+        public void N1_EngineeringNumbersParsed()
+        {
+            Assert.AreEqual(4700, Parse("4.7k", Result.OK), 1e-9);
+            Assert.AreEqual(-1500, Parse("-1.5e3", Result.OK), 1e-9);
+            Assert.AreEqual(0, ParseUnits("10 mV", new string[] { "V" }, Result.OK, 0.01));
+
+            int n, index = 0, line = 0, col = 0;
+            Assert.AreEqual(Result.OK, NumericParser.ParseIntegerValue(out n, "  -42x", ref index, ref line, ref col));
+            Assert.AreEqual(-42, n);
+            Assert.AreEqual(5, index);
+
+            Assert.IsTrue(NumericParser.NumericStringsOrdered("999", "1k"));
+            Assert.IsFalse(NumericParser.NumericStringsOrdered("1k", "999m"));
+        }
+
+        [Test]
+        public void N1_EachParseResult()
+        {
+            Assert.AreEqual(12, Parse("12", Result.OK));
+            Parse("12 volts", Result.MoreExists);
+            Parse("1e", Result.EndOfString);
+            Parse("2.", Result.EndOfString);
+            ParseUnits("3", new string[] { "V", "A" }, Result.MissingUnits, 0);
+            Assert.IsTrue(NumericParser.NumericStringsOrdered("1e", "0"), "unparsable strings count as ordered");
+        }
+
+        [Test]
+        public void N1_UnitsWithOneNameAndWithSeveral()
+        {
+            Assert.AreEqual(0, ParseUnits("3", new string[] { "V" }, Result.OK, 3));
+            Assert.AreEqual(1, ParseUnits("2.5 uA", new string[] { "V", "A" }, Result.OK, 2.5e-6));
+            Assert.AreEqual(0, ParseUnits("7V", new string[] { "V", "A" }, Result.OK, 7));
+        }
+
+        [Test]
+        public void N2_EngineeringNumbersFormatted()
+        {
+            Assert.AreEqual("1.50 kHz", NumericParser.FormatEngineeringNumber(1500, 3, "Hz"));
+            Assert.AreEqual("4.7 m", NumericParser.FormatEngineeringNumber(0.0047, 2));
+            Assert.AreEqual("220 nF", NumericParser.FormatEngineeringNumber(220e-9, "F"));
+            Assert.AreEqual("12 ", NumericParser.FormatEngineeringNumber(12));
+        }
+
+        [Test]
+        public void N3_TextBoxParsedAndReformatted()
+        {
+            TextBox box = new TextBox();
+            NumericParser np = new NumericParser(box, 3, new string[] { "V" });
+            int changes = 0;
+            np.ValueChanged += delegate { changes++; };
+            box.Text = "4.7kV";
+            Ui.Raise(box, "OnKeyPress", new KeyPressEventArgs('\r'));
+            Assert.AreEqual(4700, np.Value, 1e-9);
+            Assert.AreEqual("4.70 kV", box.Text);
+            Assert.AreEqual(1, changes);
+
+            np.Value = 0.0022;
+            Assert.AreEqual("2.20 mV", box.Text);
+            np.SetValue(5, "V");
+            Assert.AreEqual("5.00 V", box.Text);
+        }
+
+        [Test]
+        public void N3_BadTextAndOutOfRangeCancel()
+        {
+            TextBox box = new TextBox();
+            NumericParser np = new NumericParser(box, 2, new string[] { "V" });
+            ErrorProvider ep = Ui.Field<ErrorProvider>(np, "ep");
+            CancelEventArgs e = new CancelEventArgs();
+            box.Text = "1V x";
+            Ui.Raise(box, "OnValidating", e);
+            Assert.IsTrue(e.Cancel);
+            StringAssert.StartsWith("There appears to be more than just a number", ep.GetError(box));
+
+            box.Text = "5 A";
+            e = new CancelEventArgs();
+            Ui.Raise(box, "OnValidating", e);
+            Assert.IsTrue(e.Cancel);
+            StringAssert.StartsWith("The number entered is missing physical units.", ep.GetError(box));
+
+            np.Maximum = 10;
+            np.LimitValues = true;
+            box.Text = "20V";
+            e = new CancelEventArgs();
+            Ui.Raise(box, "OnValidating", e);
+            Assert.IsTrue(e.Cancel);
+            StringAssert.StartsWith("The value is out of range.\nPlease enter a value which is between 0.0  and 10 .", ep.GetError(box));
+
+            box.Text = "2V";
+            e = new CancelEventArgs();
+            Ui.Raise(box, "OnValidating", e);
+            Assert.IsFalse(e.Cancel);
+            Assert.AreEqual("", ep.GetError(box));
+        }
+    }
+}
