@@ -89,37 +89,25 @@ namespace Tests
             Assert.AreEqual("5.00 V", box.Text);
         }
 
+        static string Validate(NumericParser np, string text, bool cancel)
+        {
+            np.TheControl.Text = text;
+            CancelEventArgs e = new CancelEventArgs();
+            Ui.Raise(np.TheControl, "OnValidating", e);
+            Assert.AreEqual(cancel, e.Cancel, text);
+            return Ui.Field<ErrorProvider>(np, "ep").GetError(np.TheControl);
+        }
+
         [Test]
         public void N3_BadTextAndOutOfRangeCancel()
         {
-            TextBox box = new TextBox();
-            NumericParser np = new NumericParser(box, 2, new string[] { "V" });
-            ErrorProvider ep = Ui.Field<ErrorProvider>(np, "ep");
-            CancelEventArgs e = new CancelEventArgs();
-            box.Text = "1V x";
-            Ui.Raise(box, "OnValidating", e);
-            Assert.IsTrue(e.Cancel);
-            StringAssert.StartsWith("There appears to be more than just a number", ep.GetError(box));
-
-            box.Text = "5 A";
-            e = new CancelEventArgs();
-            Ui.Raise(box, "OnValidating", e);
-            Assert.IsTrue(e.Cancel);
-            StringAssert.StartsWith("The number entered is missing physical units.", ep.GetError(box));
-
+            NumericParser np = new NumericParser(new TextBox(), 2, new string[] { "V" });
+            StringAssert.StartsWith("There appears to be more than just a number", Validate(np, "1V x", true));
+            StringAssert.StartsWith("The number entered is missing physical units.", Validate(np, "5 A", true));
             np.Maximum = 10;
             np.LimitValues = true;
-            box.Text = "20V";
-            e = new CancelEventArgs();
-            Ui.Raise(box, "OnValidating", e);
-            Assert.IsTrue(e.Cancel);
-            StringAssert.StartsWith("The value is out of range.\nPlease enter a value which is between 0.0  and 10 .", ep.GetError(box));
-
-            box.Text = "2V";
-            e = new CancelEventArgs();
-            Ui.Raise(box, "OnValidating", e);
-            Assert.IsFalse(e.Cancel);
-            Assert.AreEqual("", ep.GetError(box));
+            StringAssert.StartsWith("The value is out of range.\nPlease enter a value which is between 0.0  and 10 .", Validate(np, "20V", true));
+            Assert.AreEqual("", Validate(np, "2V", false));
         }
     }
 }
