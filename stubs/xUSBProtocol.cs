@@ -253,12 +253,10 @@ namespace xUSBProtocol
 	//The monitor's access to its history RichTextBox.
 	public class RTB_access
 	{
-		public RichTextBox rtb;
 		public bool en;
 
 		public RTB_access(RichTextBox r)
 		{
-			rtb = r;
 		}
 	}
 }
