@@ -27,7 +27,7 @@ namespace xUSBProtocol
 		public bool ShowProgressBar = false;
 
 		string version_text = "";
-		byte[][] registers = new byte[128][];
+		byte[,] registers = new byte[128, 256];
 		byte[] register_pointer = new byte[128];
 		byte port0 = 0;
 		byte[][] spi_data = new byte[8][];
@@ -63,26 +63,19 @@ namespace xUSBProtocol
 
 		#region I2C
 
-		byte[] Device(int addr)
-		{
-			if (registers[addr & 0x7f] == null)
-				registers[addr & 0x7f] = new byte[256];
-			return registers[addr & 0x7f];
-		}
-
 		//The first byte written sets the register pointer, the rest are stored from there on.
 		void I2CWrite(int addr, byte[] data, int start, int count)
 		{
 			if (count > 0)
 				register_pointer[addr & 0x7f] = data[start];
 			for (int i = 1; i < count; i++)
-				Device(addr)[register_pointer[addr & 0x7f]++] = data[start + i];
+				registers[addr & 0x7f, register_pointer[addr & 0x7f]++] = data[start + i];
 		}
 
 		void I2CRead(int addr, byte[] data, int start, int count)
 		{
 			for (int i = 0; i < count; i++)
-				data[start + i] = Device(addr)[register_pointer[addr & 0x7f]++];
+				data[start + i] = registers[addr & 0x7f, register_pointer[addr & 0x7f]++];
 		}
 
 		public USBStatus i2cWriteByteToRegister(byte addr, byte reg, byte data)
