@@ -66,6 +66,9 @@ namespace Tests
         {
             Assert.AreEqual("1.50 kHz", NumericParser.FormatEngineeringNumber(1500, 3, "Hz"));
             Assert.AreEqual("4.7 m", NumericParser.FormatEngineeringNumber(0.0047, 2));
+            Assert.AreEqual("260 ", NumericParser.FormatEngineeringNumber(256, 2));
+            Assert.AreEqual("-15.0 k", NumericParser.FormatEngineeringNumber(-15000, 3));
+            Assert.AreEqual("1.00 k", NumericParser.FormatEngineeringNumber(999.6, 3));
             Assert.AreEqual("220 nF", NumericParser.FormatEngineeringNumber(220e-9, "F"));
             Assert.AreEqual("12 ", NumericParser.FormatEngineeringNumber(12));
         }
@@ -87,6 +90,13 @@ namespace Tests
             Assert.AreEqual("2.20 mV", box.Text);
             np.SetValue(5, "V");
             Assert.AreEqual("5.00 V", box.Text);
+
+            np.Digits = 2;
+            box.Text = "250mV";
+            Ui.Raise(box, "OnKeyPress", new KeyPressEventArgs('\r'));
+            Ui.Raise(box, "OnKeyPress", new KeyPressEventArgs('\r'));
+            Assert.AreEqual("250 mV", box.Text);
+            Assert.AreEqual(0.25, np.Value, 1e-12);
         }
 
         static string Validate(NumericParser np, string text, bool cancel)

@@ -294,6 +294,9 @@ namespace LorreVia
             string units = "yzafpnum kMGTPEZY";
             int index = 8;
             double m = n;
+            double e = digs - 1 - Math.Floor(Math.Log10(Math.Abs(n)));
+            if (digs > 0 && n != 0)
+                m = e >= 0 ? Math.Round(n * Math.Pow(10, e), MidpointRounding.AwayFromZero) / Math.Pow(10, e) : Math.Round(n / Math.Pow(10, -e), MidpointRounding.AwayFromZero) * Math.Pow(10, -e);
             if (m != 0)
             {
                 if (m < 0)
@@ -331,9 +334,9 @@ namespace LorreVia
             {
                 string s;
                 s = "0";
-                if (m >= 10)
+                if (Math.Abs(m) >= 10)
                     s += "0";
-                if (m >= 100)
+                if (Math.Abs(m) >= 100)
                     s += "0";
                 if (digs > s.Length)
                 {
@@ -344,8 +347,8 @@ namespace LorreVia
                 for (int i = s.Length; i < digs; i++)
                     s += "0";
                 if (index == 8)
-                    return m.ToString(s).Substring(0, digs) + " " + unit;
-                return m.ToString(s).Substring(0, digs) + " " + units.Substring(index, 1) + unit;
+                    return m.ToString(s) + " " + unit;
+                return m.ToString(s) + " " + units.Substring(index, 1) + unit;
             }
             else
             {
