@@ -112,11 +112,16 @@ namespace Tests
         public void N3_BadTextAndOutOfRangeCancel()
         {
             NumericParser np = new NumericParser(new TextBox(), 2, new string[] { "V" });
+            int changes = 0;
+            np.ValueChanged += delegate { changes++; };
             StringAssert.StartsWith("There appears to be more than just a number", Validate(np, "1V x", true));
             StringAssert.StartsWith("The number entered is missing physical units.", Validate(np, "5 A", true));
             np.Maximum = 10;
             np.LimitValues = true;
             StringAssert.StartsWith("The value is out of range.\nPlease enter a value which is between 0.0  and 10 .", Validate(np, "20V", true));
+            Assert.AreEqual(0, np.Value);
+            Assert.AreEqual("20V", np.TheControl.Text);
+            Assert.AreEqual(0, changes);
             Assert.AreEqual("", Validate(np, "2V", false));
         }
     }

@@ -226,6 +226,7 @@ namespace LorreVia
                         {
                             ep.SetError(the_control, "The value is out of range.\nPlease enter a value which is between " + FormatEngineeringNumber(minimum_value, Digits) + " and " + FormatEngineeringNumber(maximum_value, Digits) + ".");
                             e.Cancel = true;
+                            break;
                         }
                         the_value = value;
                         if (unit_list != null && index >= 0)
