@@ -69,6 +69,9 @@ namespace Tests
             Assert.AreEqual("260 ", NumericParser.FormatEngineeringNumber(256, 2));
             Assert.AreEqual("-15.0 k", NumericParser.FormatEngineeringNumber(-15000, 3));
             Assert.AreEqual("1.00 k", NumericParser.FormatEngineeringNumber(999.6, 3));
+            Assert.AreEqual(250, Parse(NumericParser.FormatEngineeringNumber(250, 2), Result.OK));
+            Assert.AreEqual(-15000, Parse(NumericParser.FormatEngineeringNumber(-15000, 3), Result.OK), 1e-9);
+            Assert.AreEqual(1000, Parse(NumericParser.FormatEngineeringNumber(999.6, 3), Result.OK), 1e-9);
             Assert.AreEqual("220 nF", NumericParser.FormatEngineeringNumber(220e-9, "F"));
             Assert.AreEqual("12 ", NumericParser.FormatEngineeringNumber(12));
         }
