@@ -61,7 +61,7 @@ namespace Tests
             Assert.AreEqual(0, ParseUnits("7V", new string[] { "V", "A" }, Result.OK, 7));
         }
 
-        [Test]
+        [Test, Timeout(10000)]
         public void N2_EngineeringNumbersFormatted()
         {
             Assert.AreEqual("1.50 kHz", NumericParser.FormatEngineeringNumber(1500, 3, "Hz"));
@@ -74,6 +74,8 @@ namespace Tests
             Assert.AreEqual(1000, Parse(NumericParser.FormatEngineeringNumber(999.6, 3), Result.OK), 1e-9);
             Assert.AreEqual("220 nF", NumericParser.FormatEngineeringNumber(220e-9, "F"));
             Assert.AreEqual("12 ", NumericParser.FormatEngineeringNumber(12));
+            Assert.AreEqual(double.PositiveInfinity + " V", NumericParser.FormatEngineeringNumber(double.PositiveInfinity, "V"));
+            Assert.AreEqual(double.NegativeInfinity + " ", NumericParser.FormatEngineeringNumber(double.NegativeInfinity));
         }
 
         [Test]

@@ -298,7 +298,7 @@ namespace LorreVia
             double e = digs - 1 - Math.Floor(Math.Log10(Math.Abs(n)));
             if (digs > 0 && n != 0)
                 m = e >= 0 ? Math.Round(n * Math.Pow(10, e), MidpointRounding.AwayFromZero) / Math.Pow(10, e) : Math.Round(n / Math.Pow(10, -e), MidpointRounding.AwayFromZero) * Math.Pow(10, -e);
-            if (m != 0)
+            if (m != 0 && !double.IsInfinity(m))
             {
                 if (m < 0)
                 {
