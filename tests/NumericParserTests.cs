@@ -32,6 +32,8 @@ namespace Tests
             Assert.AreEqual(4700, Parse("4.7k", Result.OK), 1e-9);
             Assert.AreEqual(-1500, Parse("-1.5e3", Result.OK), 1e-9);
             Assert.AreEqual(0, ParseUnits("10 mV", new string[] { "V" }, Result.OK, 0.01));
+            Assert.AreEqual(0.1234567891234, Parse("0.1234567891234", Result.OK), 1e-15);
+            Assert.AreEqual(3e9, Parse("3000000000", Result.OK));
 
             int n, index = 0, line = 0, col = 0;
             Assert.AreEqual(Result.OK, NumericParser.ParseIntegerValue(out n, "  -42x", ref index, ref line, ref col));

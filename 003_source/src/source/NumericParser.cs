@@ -2,6 +2,7 @@ namespace LorreVia
 {
     using System;
     using System.ComponentModel;
+    using System.Globalization;
     using System.Windows.Forms;
 
     public class NumericParser
@@ -467,6 +468,7 @@ namespace LorreVia
             int int_result;
             ParseResult pr;
             double exp_result;
+            double fraction_result;
             int exp_sign;
             int separator_index;
             int post_adj;
@@ -483,8 +485,9 @@ namespace LorreVia
             // Read before decimal part as integer...
             if ((ix < s.Length) && (s[ix] != '.'))
             {
+                separator_index = ix;
                 pr = ParseIntegerValue(out int_result, s, ref ix, ref ln, ref cn);
-                result = int_result;
+                double.TryParse(s.Substring(separator_index, ix - separator_index), NumberStyles.Integer, CultureInfo.InvariantCulture, out result);
                 if (pr != ParseResult.OK)
                     return pr;
             }
@@ -500,7 +503,8 @@ namespace LorreVia
                 pr = ParseIntegerValue(out int_result, s, ref separator_index, ref cn);
                 if (pr != ParseResult.OK)
                     return pr;
-                result += int_result * Math.Pow(10, ix - separator_index);
+                double.TryParse(s.Substring(ix, separator_index - ix), NumberStyles.Integer, CultureInfo.InvariantCulture, out fraction_result);
+                result += fraction_result * Math.Pow(10, ix - separator_index);
                 ix = separator_index;
             }
 
