@@ -97,6 +97,8 @@ namespace Tests
             Assert.AreEqual("2.20 mV", box.Text);
             np.SetValue(5, "V");
             Assert.AreEqual("5.00 V", box.Text);
+            Assert.AreEqual(5, np.Value);
+            Assert.AreEqual(3, changes);
 
             np.Digits = 2;
             box.Text = "250mV";

@@ -120,6 +120,8 @@ namespace LorreVia
 
         public void SetValue(double value, int unit_index)
         {
+            bool changed = the_value != value;
+            the_value = value;
             if (the_control != null)
                 if (unit_list == null)
                 {
@@ -139,6 +141,8 @@ namespace LorreVia
                             the_control.Text = FormatEngineeringNumber(value, the_digits);
                     }
                 }
+            if (changed && ValueChanged != null)
+                ValueChanged(this);
         }
 
         public void SetValue(double value, string s)
