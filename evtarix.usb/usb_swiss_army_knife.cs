@@ -610,11 +610,9 @@ namespace evtarix.usb
 
 				case USBCommands.ReadGPIO:
 					byte inputs = 0;
-					byte m2;
-					m2 = 0xff;
 					if (USBConnected)
 					{
-						st = USB.ReadWritePort0(m2, (byte)0, ref inputs);
+						st = USB.ReadWritePort0(0xff, 0, ref inputs);
 						cmd.parm2 = inputs & cmd.parm1;
 					}
 					else
