@@ -890,7 +890,7 @@ namespace evtarix.usb
 
 		#endregion
 		
-		#region Commands under development...
+		#region SPI and ADS7870 Commands
 
 		public byte[] ReadSPI(byte[] read_cmd, byte read_count, byte chip_select)
 		{
@@ -959,7 +959,7 @@ namespace evtarix.usb
 
 		#endregion
 
-		#region Commands Under Implementation...
+		#region GPIO and I2C Commands
 
 		public void WriteGPIO(byte bit_mask, byte bit_states)
 		{
@@ -1069,7 +1069,7 @@ namespace evtarix.usb
 			return (int)(counts + 0.5);
 		}
 
-		int GetEasySclaeTimeOutCount(double time)
+		int GetEasyScaleTimeOutCount(double time)
 		{
 			double counts = ((time - 24.25e-6) / (2e-6));
 			if (counts < 0.1)
@@ -1101,8 +1101,8 @@ namespace evtarix.usb
 			command[start++] = (byte)(GetEasyScaleTimeCount(bit_period / 3) & 0xff);
 			command[start++] = (byte)(0xe0 | ((GetEasyScaleTimeCount(bit_period * 2 / 3) >> 8) & 0x0f));
 			command[start++] = (byte)(GetEasyScaleTimeCount(bit_period * 2 / 3) & 0xff);
-			command[start++] = (byte)(0xf0 | ((GetEasySclaeTimeOutCount(time_out_period) >> 8) & 0x0f));
-			command[start++] = (byte)(GetEasySclaeTimeOutCount(time_out_period) & 0xff);
+			command[start++] = (byte)(0xf0 | ((GetEasyScaleTimeOutCount(time_out_period) >> 8) & 0x0f));
+			command[start++] = (byte)(GetEasyScaleTimeOutCount(time_out_period) & 0xff);
 
 			command[start++] = (byte)(0x81 | ((bit & 0x07) << 1)); // Start Bit
 
