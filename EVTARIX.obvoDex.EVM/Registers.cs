@@ -535,13 +535,13 @@ namespace EVTARIX.obvoDex.EVM
                 _StatusObject.RegisterNumber = (byte)e.RowIndex;
                 Notify(_StatusObject);          
              }
-            if(e.ColumnIndex <=9 && e.ColumnIndex>=2 && ((string)dataGridView1.Rows[e.RowIndex].Cells[Write.Index].Value).Contains("W")&&_RegStruct[e.RowIndex].Bit[9-e.ColumnIndex].WriteEnabled==true)
+            if(e.ColumnIndex <=ColumnBit0 && e.ColumnIndex>=2 && ((string)dataGridView1.Rows[e.RowIndex].Cells[Write.Index].Value).Contains("W")&&_RegStruct[e.RowIndex].Bit[ColumnBit0-e.ColumnIndex].WriteEnabled==true)
             {
               if(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Contains("-"))
               {
                   for(int i=0;i<=7;i++)
                   {
-                    if (_RegStruct[e.RowIndex].Bit[i].WriteEnabled == true) dataGridView1.Rows[e.RowIndex].Cells[9 - i].Value = "0";
+                    if (_RegStruct[e.RowIndex].Bit[i].WriteEnabled == true) dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Value = "0";
                   }
                   dataGridView1.Rows[e.RowIndex].Cells[ColumnRegisterValue].Value = (0).ToString("X2");
                }
@@ -556,7 +556,7 @@ namespace EVTARIX.obvoDex.EVM
               string sval;
               for(int i=0;i<=7;i++)
               {
-                sval =   dataGridView1.Rows[e.RowIndex].Cells[9 - i].Value.ToString();
+                sval =   dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Value.ToString();
                 try
                 {
                       RegisterValue = RegisterValue  + (int.Parse(sval) << i);
@@ -569,8 +569,8 @@ namespace EVTARIX.obvoDex.EVM
                 
               int _BitValue;
               int BitValue;           
-              _BitValue = (RegisterValue >> (9-e.ColumnIndex)) & 1;
-              BitValue = (_RegStruct[e.RowIndex].ShadowValue >> (9-e.ColumnIndex)) & 1;
+              _BitValue = (RegisterValue >> (ColumnBit0-e.ColumnIndex)) & 1;
+              BitValue = (_RegStruct[e.RowIndex].ShadowValue >> (ColumnBit0-e.ColumnIndex)) & 1;
               if(_BitValue == BitValue)
               {
                   dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = ColorBack_Normal;
@@ -584,7 +584,7 @@ namespace EVTARIX.obvoDex.EVM
               }
                StatusObject _StatusObject = new StatusObject();
                _StatusObject.State = WhatHappened.BitClicked;
-               _StatusObject.BitPosition = (byte)(9-e.ColumnIndex);
+               _StatusObject.BitPosition = (byte)(ColumnBit0-e.ColumnIndex);
                _StatusObject.RegisterNumber = (byte)e.RowIndex;
                Notify(_StatusObject);
                _StatusObject = new StatusObject();
@@ -607,11 +607,11 @@ namespace EVTARIX.obvoDex.EVM
                     for (int i = 0; i <= 7; i++)
                     {
                         if (_RegStruct[e.RowIndex].Bit[i].WriteEnabled == true)
-                         dataGridView1.Rows[e.RowIndex].Cells[9 - i].Value = ((val >> i) & 1).ToString();
+                         dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Value = ((val >> i) & 1).ToString();
                     }
                     StatusObject _StatusObject = new StatusObject();
                     _StatusObject.State = WhatHappened.RegisterValueEdited_ByGrid;
-                    _StatusObject.BitPosition = (byte)(0);
+                    _StatusObject.BitPosition = 0;
                     _StatusObject.RegisterNumber = (byte)e.RowIndex;
                     Notify(_StatusObject);
                 }
@@ -639,13 +639,13 @@ namespace EVTARIX.obvoDex.EVM
                     int _BitValue = (_RegStruct[e.RowIndex].ShadowValue >> i) & 1;
                     if (_BitValue == BitValue)
                     {
-                        dataGridView1.Rows[e.RowIndex].Cells[9 - i].Style.BackColor = ColorBack_Normal;
-                        dataGridView1.Rows[e.RowIndex].Cells[9 - i].Style.SelectionBackColor = ColorBack_Normal;
+                        dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Style.BackColor = ColorBack_Normal;
+                        dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Style.SelectionBackColor = ColorBack_Normal;
                     }
                     else
                     {
-                        dataGridView1.Rows[e.RowIndex].Cells[9 - i].Style.BackColor = ColorBack_ChangeFromInside;
-                        dataGridView1.Rows[e.RowIndex].Cells[9 - i].Style.SelectionBackColor = ColorBack_ChangeFromInside;
+                        dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Style.BackColor = ColorBack_ChangeFromInside;
+                        dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Style.SelectionBackColor = ColorBack_ChangeFromInside;
                     }
                 }
             }
@@ -659,11 +659,11 @@ namespace EVTARIX.obvoDex.EVM
 
         private void dataGridView1_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex <= 9 && e.ColumnIndex >= 2)
+            if (e.RowIndex >= 0 && e.ColumnIndex <= ColumnBit0 && e.ColumnIndex >= 2)
             {
                 StatusObject _StatusObject = new StatusObject();
                 _StatusObject.State = WhatHappened.BitHovered;
-                _StatusObject.BitPosition = (byte)(9 - e.ColumnIndex);
+                _StatusObject.BitPosition = (byte)(ColumnBit0 - e.ColumnIndex);
                 _StatusObject.RegisterNumber = (byte)e.RowIndex;
                 try
                 {
@@ -678,11 +678,11 @@ namespace EVTARIX.obvoDex.EVM
 
         private void dataGridView1_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex <= 9 && e.ColumnIndex >= 2)
+            if (e.RowIndex >= 0 && e.ColumnIndex <= ColumnBit0 && e.ColumnIndex >= 2)
             {
                 StatusObject _StatusObject = new StatusObject();
                 _StatusObject.State = WhatHappened.BitHoverEnd;
-                _StatusObject.BitPosition = (byte)(9 - e.ColumnIndex);
+                _StatusObject.BitPosition = (byte)(ColumnBit0 - e.ColumnIndex);
                 _StatusObject.RegisterNumber = (byte)e.RowIndex;
                 try
                 {
