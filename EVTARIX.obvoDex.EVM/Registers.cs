@@ -39,7 +39,7 @@ namespace EVTARIX.obvoDex.EVM
         //==================================================================================
         public void SeHeight_InRows(int NRows)
         {
-            siseIt(NRows);
+            sizeIt(NRows);
         }
         //==================================================================================
         // Set REgister Control The Desired Height in Pixels
@@ -47,7 +47,7 @@ namespace EVTARIX.obvoDex.EVM
         public void SetHeight_InPixels(int NPixels)
         {
             int nr = (NPixels-ColHeaderHeight-1)/RowHeight;
-            siseIt(nr);
+            sizeIt(nr);
         }
         //==================================================================================
         // Set column widths to a medium ratio
@@ -416,7 +416,6 @@ namespace EVTARIX.obvoDex.EVM
         //==================================================================================
         public Registers()
         {
-            components = null;
             InitializeComponent();
             for (int i = 0; i < 256; i++)
             {
@@ -491,7 +490,7 @@ namespace EVTARIX.obvoDex.EVM
                   dataGridView1.Rows[i].Cells[j+2].ToolTipText="";       
             }
 
-            siseIt(NRows);
+            sizeIt(NRows);
         }
         //==================================================================================
         // Helper to set the width of the control given the column widths
@@ -504,9 +503,9 @@ namespace EVTARIX.obvoDex.EVM
             this.Size= new Size(W , H);
         }
         //==================================================================================
-        // Helper to SETAS THE HEIGHT in ROWS the control given the column heights
+        // Helper to set the height in rows of the control given the column widths
         //==================================================================================
-        void siseIt(int NRows)
+        void sizeIt(int NRows)
         {
             int W = RegName.Width + RegAddress.Width + D0.Width + D1.Width + D2.Width + D3.Width + D4.Width + D5.Width + D6.Width + D7.Width + Read.Width + Write.Width +47 ;
             int H = ColHeaderHeight + NRows*RowHeight+1;
