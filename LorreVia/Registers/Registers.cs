@@ -418,7 +418,7 @@ namespace LorreVia.Registers
             {
                if (t.ctrl[0] == ctrl)
                {
-                  ctrl.Disposed -= new EventHandler(Registers_Disposed);
+                  ctrl.Disposed -= new EventHandler(AttachedControl_Disposed);
                   t.ctrl = null;
                   t.colors = null;
                }
@@ -436,7 +436,7 @@ namespace LorreVia.Registers
                      new_colors[i++] = t.colors[j];
                   }
                   else
-                     ctrl.Disposed -= new EventHandler(Registers_Disposed);
+                     ctrl.Disposed -= new EventHandler(AttachedControl_Disposed);
                }
                t.ctrl = new_controls;
                t.colors = new_colors;
@@ -476,7 +476,7 @@ namespace LorreVia.Registers
             t.colors = new_colors;
          }
          t.ctrl[t.ctrl.Length - 1] = ctrl;
-         t.ctrl[t.ctrl.Length - 1].Disposed += new EventHandler(Registers_Disposed);
+         t.ctrl[t.ctrl.Length - 1].Disposed += new EventHandler(AttachedControl_Disposed);
          t.colors[t.ctrl.Length - 1] = new color_pair();
          if (ctrl.GetType().ToString() == "System.Windows.Forms.CheckBox" &&
                        ((CheckBox)ctrl).Appearance == Appearance.Button)
@@ -508,7 +508,7 @@ namespace LorreVia.Registers
          return (null);
       }
 
-      private void Registers_Disposed(object sender, EventArgs e)
+      private void AttachedControl_Disposed(object sender, EventArgs e)
       {
          bit_tag t = FindAttachedControl((Control)sender);
          while (t != null)
@@ -1213,7 +1213,7 @@ namespace LorreVia.Registers
                   l.MouseEnter -= new EventHandler(MouseEnterBit);
                   l.MouseLeave -= new EventHandler(MouseLeaveBit);
                   l.MouseClick -= new MouseEventHandler(MouseClickBit);
-                  l.BackColorChanged -= new EventHandler(Registers_BackColorChanged);
+                  l.BackColorChanged -= new EventHandler(Bit_BackColorChanged);
                   this.Controls.Remove(l);
                }
          if (reg_bits != null)
@@ -1407,13 +1407,13 @@ namespace LorreVia.Registers
          {
             for (int j = 0; j < bits_per_register; j++)
             {
-               the_regs[i, j].BackColorChanged += new EventHandler(Registers_BackColorChanged);
+               the_regs[i, j].BackColorChanged += new EventHandler(Bit_BackColorChanged);
             }
          }
          base.ResumeLayout(true);
       }
 
-      private void Registers_BackColorChanged(object sender, EventArgs e)
+      private void Bit_BackColorChanged(object sender, EventArgs e)
       {
          bool any_no_sync = false;
          int reg = ((bit_tag)((Label)sender).Tag).reg;
