@@ -515,7 +515,7 @@ namespace LorreVia.Registers
          {
             for (int i = 0; i < t.ctrl.Length; i++)
             {
-               if (t.ctrl[i] == (Control)sender)
+               if (t.ctrl[i] == sender)
                {
                   RemoveControl(t.reg, t.bit, (Control)sender);
                   break;
