@@ -746,7 +746,7 @@ namespace LorreVia.Registers
          for (int i = 0; i < bits_per_register; i++)
          {
             if (the_regs[reg, i].Text == "1")
-               val |= (((long)(1)) << i);
+               val |= (1L << i);
          }
          return (val);
       }
@@ -755,7 +755,7 @@ namespace LorreVia.Registers
       {
          for (int i = 0; i < bits_per_register; i++)
          {
-            if ((((long)1) << i & value) == 0)
+            if (((1L << i) & value) == 0)
                SetBitState(reg, i, BitStates.Inactive);
             else
                SetBitState(reg, i, BitStates.Active);
