@@ -475,6 +475,7 @@ namespace LorreVia
             double fraction_result;
             int exp_sign;
             int separator_index;
+            int digits_start;
             int post_adj;
             double power;
 
@@ -489,9 +490,9 @@ namespace LorreVia
             // Read before decimal part as integer...
             if ((ix < s.Length) && (s[ix] != '.'))
             {
-                separator_index = ix;
+                digits_start = ix;
                 pr = ParseIntegerValue(out int_result, s, ref ix, ref ln, ref cn);
-                double.TryParse(s.Substring(separator_index, ix - separator_index), NumberStyles.Integer, CultureInfo.InvariantCulture, out result);
+                double.TryParse(s.Substring(digits_start, ix - digits_start), NumberStyles.Integer, CultureInfo.InvariantCulture, out result);
                 if (pr != ParseResult.OK)
                     return pr;
             }
