@@ -487,7 +487,7 @@ namespace EVTARIX.obvoDex.EVM
             {
                 dataGridView1.Rows.Add("Register " + i.ToString(), i.ToString("X2"), "-", "-", "-", "-", "-", "-", "-", "-","-","W","R");
                 for (int j=0;j<8;j++)
-                  dataGridView1.Rows[i].Cells[j+2].ToolTipText="";       
+                  dataGridView1.Rows[i].Cells[D7.Index+j].ToolTipText="";       
             }
 
             sizeIt(NRows);
@@ -534,7 +534,7 @@ namespace EVTARIX.obvoDex.EVM
                 _StatusObject.RegisterNumber = (byte)e.RowIndex;
                 Notify(_StatusObject);          
              }
-            if(e.ColumnIndex <=ColumnBit0 && e.ColumnIndex>=2 && ((string)dataGridView1.Rows[e.RowIndex].Cells[Write.Index].Value).Contains("W")&&_RegStruct[e.RowIndex].Bit[ColumnBit0-e.ColumnIndex].WriteEnabled==true)
+            if(e.ColumnIndex <=ColumnBit0 && e.ColumnIndex>=D7.Index && ((string)dataGridView1.Rows[e.RowIndex].Cells[Write.Index].Value).Contains("W")&&_RegStruct[e.RowIndex].Bit[ColumnBit0-e.ColumnIndex].WriteEnabled==true)
             {
               if(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Contains("-"))
               {
@@ -658,7 +658,7 @@ namespace EVTARIX.obvoDex.EVM
 
         private void dataGridView1_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex <= ColumnBit0 && e.ColumnIndex >= 2)
+            if (e.RowIndex >= 0 && e.ColumnIndex <= ColumnBit0 && e.ColumnIndex >= D7.Index)
             {
                 StatusObject _StatusObject = new StatusObject();
                 _StatusObject.State = WhatHappened.BitHovered;
@@ -677,7 +677,7 @@ namespace EVTARIX.obvoDex.EVM
 
         private void dataGridView1_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex <= ColumnBit0 && e.ColumnIndex >= 2)
+            if (e.RowIndex >= 0 && e.ColumnIndex <= ColumnBit0 && e.ColumnIndex >= D7.Index)
             {
                 StatusObject _StatusObject = new StatusObject();
                 _StatusObject.State = WhatHappened.BitHoverEnd;
