@@ -474,7 +474,7 @@ namespace LorreVia
             double exp_result;
             double fraction_result;
             int exp_sign;
-            int separator_index;
+            int fraction_end;
             int digits_start;
             int post_adj;
             double power;
@@ -504,13 +504,13 @@ namespace LorreVia
             {
                 cn++;
                 ix++;
-                separator_index = ix;
-                pr = ParseIntegerValue(out int_result, s, ref separator_index, ref cn);
+                fraction_end = ix;
+                pr = ParseIntegerValue(out int_result, s, ref fraction_end, ref cn);
                 if (pr != ParseResult.OK)
                     return pr;
-                double.TryParse(s.Substring(ix, separator_index - ix), NumberStyles.Integer, CultureInfo.InvariantCulture, out fraction_result);
-                result += fraction_result * Math.Pow(10, ix - separator_index);
-                ix = separator_index;
+                double.TryParse(s.Substring(ix, fraction_end - ix), NumberStyles.Integer, CultureInfo.InvariantCulture, out fraction_result);
+                result += fraction_result * Math.Pow(10, ix - fraction_end);
+                ix = fraction_end;
             }
 
             // Mix in sign from pre-number value...
