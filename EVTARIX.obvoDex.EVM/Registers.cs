@@ -253,7 +253,7 @@ namespace EVTARIX.obvoDex.EVM
             int RegValue = 0;
             dataGridView1.Rows[RegAddress].Cells[ColumnRegisterValue].Value = RegValue.ToString("X2");
             String sval;
-            int _BitValue = 0;
+            int ShadowBitValue = 0;
             if (_RegStruct[RegAddress].Bit[BitPosition].WriteEnabled == true)
             {
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.BackColor = ColorBack_Normal;
@@ -264,8 +264,8 @@ namespace EVTARIX.obvoDex.EVM
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.BackColor = ColorBack_WriteEnabledFalse;
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionBackColor = ColorBack_WriteEnabledFalse;
             }
-            _BitValue = (_RegStruct[RegAddress].ShadowValue >> BitPosition) & 1;
-            if (_BitValue == BitValue)
+            ShadowBitValue = (_RegStruct[RegAddress].ShadowValue >> BitPosition) & 1;
+            if (ShadowBitValue == BitValue)
             {
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.ForeColor = ColorFore_Normal;
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionForeColor = ColorFore_Normal;
@@ -566,11 +566,11 @@ namespace EVTARIX.obvoDex.EVM
               }
               dataGridView1.Rows[e.RowIndex].Cells[ColumnRegisterValue].Value = RegisterValue.ToString("X2");
                 
-              int _BitValue;
-              int BitValue;           
-              _BitValue = (RegisterValue >> (ColumnBit0-e.ColumnIndex)) & 1;
-              BitValue = (_RegStruct[e.RowIndex].ShadowValue >> (ColumnBit0-e.ColumnIndex)) & 1;
-              if(_BitValue == BitValue)
+              int BitValue;
+              int ShadowBitValue;           
+              BitValue = (RegisterValue >> (ColumnBit0-e.ColumnIndex)) & 1;
+              ShadowBitValue = (_RegStruct[e.RowIndex].ShadowValue >> (ColumnBit0-e.ColumnIndex)) & 1;
+              if(BitValue == ShadowBitValue)
               {
                   dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = ColorBack_Normal;
                   dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.SelectionBackColor = ColorBack_Normal;
@@ -635,8 +635,8 @@ namespace EVTARIX.obvoDex.EVM
                 if (_RegStruct[e.RowIndex].Bit[i].WriteEnabled == true)
                 {
                     int BitValue = (RegisterValue >> i) & 1;
-                    int _BitValue = (_RegStruct[e.RowIndex].ShadowValue >> i) & 1;
-                    if (_BitValue == BitValue)
+                    int ShadowBitValue = (_RegStruct[e.RowIndex].ShadowValue >> i) & 1;
+                    if (ShadowBitValue == BitValue)
                     {
                         dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Style.BackColor = ColorBack_Normal;
                         dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Style.SelectionBackColor = ColorBack_Normal;
