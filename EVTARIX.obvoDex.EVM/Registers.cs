@@ -123,8 +123,7 @@ namespace EVTARIX.obvoDex.EVM
         //==================================================================================
         public void SetRegValue(byte RegAddress, byte RegValue, Editor _Editor)
         {
-            string sval = RegValue.ToString("X2");
-            dataGridView1.Rows[RegAddress].Cells[ColumnRegisterValue].Value = sval;
+            dataGridView1.Rows[RegAddress].Cells[ColumnRegisterValue].Value = RegValue.ToString("X2");
             for (int i = 0; i <= 7; i++)
             {
               dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - i].Value = ((RegValue >> i) & 1).ToString();
