@@ -1390,7 +1390,7 @@ namespace evtarix.usb
 
 		//GPIO Control Section
 
-		#region GPIO Control---Toggle Single LED
+		#region GPIO Control---Read Single LED
 
 		private void GPIO7_Off_Click(object sender, EventArgs e)
 		{
