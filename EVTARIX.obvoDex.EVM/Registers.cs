@@ -46,8 +46,7 @@ namespace EVTARIX.obvoDex.EVM
         //==================================================================================
         public void SetHeight_InPixels(int NPixels)
         {
-            int nr = (NPixels-ColHeaderHeight-1)/RowHeight;
-            sizeIt(nr);
+            sizeIt((NPixels-ColHeaderHeight-1)/RowHeight);
         }
         //==================================================================================
         // Set column widths to a medium ratio
