@@ -415,7 +415,7 @@ namespace EVTARIX.obvoDex.EVM
         public Registers()
         {
             InitializeComponent();
-            for (int i = 0; i < 256; i++)
+            for (int i = 0; i < _RegStruct.Length; i++)
             {
                 _RegStruct[i] = new RegStruct();
             }
@@ -481,7 +481,7 @@ namespace EVTARIX.obvoDex.EVM
 
             RegName.DefaultCellStyle.BackColor = SystemColors.Control;
             RegAddress.DefaultCellStyle.BackColor = SystemColors.Control;
-            for (int i = 0; i < 256; i++)
+            for (int i = 0; i < _RegStruct.Length; i++)
             {
                 dataGridView1.Rows.Add("Register " + i.ToString(), i.ToString("X2"), "-", "-", "-", "-", "-", "-", "-", "-","-","W","R");
                 for (int j=0;j<8;j++)

@@ -29,7 +29,7 @@ namespace EVTARIX.obvoDex.EVM
 
         public RegStruct()
         {
-            for (int b = 0; b < 8; b++)
+            for (int b = 0; b < Bit.Length; b++)
                 Bit[b] = new Bit();
         }
     }
