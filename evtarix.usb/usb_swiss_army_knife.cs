@@ -987,7 +987,7 @@ namespace evtarix.usb
 
 		public void WriteI2CByte(byte dev_addr, byte reg_addr, byte reg_val)
 		{
-			DevAddress.Value = (byte)(dev_addr & 0x7F);
+			DevAddress.Value = dev_addr & 0x7F;
 			USBCommand cmd = new USBCommand(USBCommands.WriteReg);
 			cmd.parm1 = reg_addr;
 			cmd.parm2 = reg_val;
@@ -996,7 +996,7 @@ namespace evtarix.usb
 
 		public byte ReadI2CByte(byte dev_addr, byte reg_addr)
 		{
-			DevAddress.Value = (byte)(dev_addr & 0x7F);
+			DevAddress.Value = dev_addr & 0x7F;
 			USBCommand cmd = new USBCommand(USBCommands.ReadReg);
 			cmd.parm1 = reg_addr;
 			ExecuteUSBCommand(ref cmd);
@@ -1005,7 +1005,7 @@ namespace evtarix.usb
 
 		public void GenericWriteI2C(byte dev_addr, byte[] data)
 		{
-			DevAddress.Value = (byte)(dev_addr & 0x7F);
+			DevAddress.Value = dev_addr & 0x7F;
 			USBCommand cmd = new USBCommand(USBCommands.GenericWrite, data.Length + 1);
 			cmd.data[0] = dev_addr;
 			for (int i = 0; i < data.Length; i++)
@@ -1015,7 +1015,7 @@ namespace evtarix.usb
 
 		public byte[] GenericReadI2C(byte dev_addr, byte[] write_data, byte read_cnt)
 		{
-			DevAddress.Value = (byte)(dev_addr & 0x7F);
+			DevAddress.Value = dev_addr & 0x7F;
 			USBCommand cmd = new USBCommand(USBCommands.GenericRead, 64);
 			cmd.parm1 = dev_addr;
 			cmd.parm2 = write_data.Length;
@@ -1031,7 +1031,7 @@ namespace evtarix.usb
 
 		public bool WriteI2C(byte dev_addr, byte command, byte[] data)
 		{
-			DevAddress.Value = (byte)(dev_addr & 0x7F);
+			DevAddress.Value = dev_addr & 0x7F;
 			USBCommand cmd = new USBCommand(USBCommands.GenericWrite, data.Length + 2);
 			cmd.data[0] = dev_addr;
 			cmd.data[1] = command;
@@ -1042,7 +1042,7 @@ namespace evtarix.usb
 
 		public byte[] ReadI2C(byte dev_addr, byte command, byte read_cnt, byte[] data)
 		{
-			DevAddress.Value = (byte)(dev_addr & 0x7F);
+			DevAddress.Value = dev_addr & 0x7F;
 			USBCommand cmd = new USBCommand(USBCommands.GenericRead, 64);
 			cmd.parm1 = dev_addr;
 			cmd.parm2 = data.Length + 1;
