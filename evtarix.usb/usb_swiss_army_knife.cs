@@ -700,7 +700,7 @@ namespace evtarix.usb
 						write_cnt = cmd.data[2];
 						offset = (byte)(offset + write_cnt + 2);
 					}
-					if (write_cnt > cmd.data.Length - 2)
+					if (write_cnt > cmd.data.Length - 3)
 					{
 						display_text += "Write Length is too long.  Operation aborted.\n";
 
