@@ -821,7 +821,7 @@ namespace evtarix.usb
 						}
 					}
 					byte read_count = cmd.data[3];
-					USB.SPIRead(ref cmd.data);
+					st = USB.SPIRead(ref cmd.data);
 					display_text += "\nReceived data...";
 					for (int i = 0; i < read_count; i++)
 					{
@@ -829,7 +829,7 @@ namespace evtarix.usb
 							display_text += "\n";
 						display_text += " " + cmd.data[i + 2].ToString("X2");
 					}
-					display_text += "\nStatus = Success\n";
+					display_text += "\nStatus = " + st.ToString() + "\n";
 					break;
 
 				case USBCommands.SPIWrite:
@@ -842,8 +842,8 @@ namespace evtarix.usb
 							display_text += "\n";
 						display_text += " " + cmd.data[i + 3].ToString("X2");
 					}
-					USB.SPIWrite(ref cmd.data);
-					display_text += "\nStatus = Success\n";
+					st = USB.SPIWrite(ref cmd.data);
+					display_text += "\nStatus = " + st.ToString() + "\n";
 					break;
 
 				case USBCommands.ADS7870Convert:
