@@ -423,14 +423,14 @@ namespace LorreVia.Registers
                   t.colors = null;
                }
             }
-            else
+            else if (Array.IndexOf(t.ctrl, ctrl) >= 0)
             {
                Control[] new_controls = new Control[t.ctrl.Length - 1];
                color_pair[] new_colors = new color_pair[t.ctrl.Length - 1];
                int i = 0;
                for (int j = 0; j < t.ctrl.Length; j++)
                {
-                  if (t.ctrl[j] != ctrl)
+                  if ((t.ctrl[j] != ctrl) || (i != j))
                   {
                      new_controls[i] = t.ctrl[j];
                      new_colors[i++] = t.colors[j];
