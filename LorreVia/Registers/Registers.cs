@@ -1187,7 +1187,10 @@ namespace LorreVia.Registers
          if (reg_names != null)
             foreach (Control c in reg_names)
                if (c != null)
+               {
                   this.Controls.Remove(c);
+                  c.Dispose();
+               }
          if (write_reg != null)
             foreach (Button b in write_reg)
                if (b != null)
@@ -1196,6 +1199,7 @@ namespace LorreVia.Registers
                   b.MouseEnter -= new EventHandler(MouseEnterReadWrite);
                   b.MouseLeave -= new EventHandler(MouseLeaveReadWrite);
                   this.Controls.Remove(b);
+                  b.Dispose();
                }
          if (read_reg != null)
             foreach (Button b in read_reg)
@@ -1205,6 +1209,7 @@ namespace LorreVia.Registers
                   b.MouseEnter -= new EventHandler(MouseEnterReadWrite);
                   b.MouseLeave -= new EventHandler(MouseLeaveReadWrite);
                   this.Controls.Remove(b);
+                  b.Dispose();
                }
          if (the_regs != null)
             foreach (Label l in the_regs)
@@ -1214,16 +1219,24 @@ namespace LorreVia.Registers
                   l.MouseLeave -= new EventHandler(MouseLeaveBit);
                   l.MouseClick -= new MouseEventHandler(MouseClickBit);
                   l.BackColorChanged -= new EventHandler(Bit_BackColorChanged);
+                  if (l.Font != this.Font) l.Font.Dispose();
                   this.Controls.Remove(l);
+                  l.Dispose();
                }
          if (reg_bits != null)
             foreach (Control c in reg_bits)
                if (c != null)
+               {
                   this.Controls.Remove(c);
+                  c.Dispose();
+               }
          if (reg_values != null)
             foreach (Control c in reg_values)
                if (c != null)
+               {
                   this.Controls.Remove(c);
+                  c.Dispose();
+               }
          if (!display_reg_values) reg_values = null;
 
          reg_names = new Label[number_of_registers];
