@@ -214,6 +214,7 @@ namespace LorreVia
         void the_control_Disposed(object sender, EventArgs e)
         {
             the_control = null;
+            ep.Dispose();
         }
 
         void ctrl_Validating(object sender, System.ComponentModel.CancelEventArgs e)
