@@ -607,6 +607,9 @@ namespace LorreVia
                     default:
                         break;
                 }
+                // A unit that starts with a prefix letter is the unit, unless a unit follows the prefix...
+                if (UnitAt(s, ix, units) && !UnitAt(s, ix + 1, units))
+                    power = 0;
                 result *= Math.Pow(10, power);
 
                 // Adjust if the power was not zero...
@@ -647,6 +650,15 @@ namespace LorreVia
             line_number = ln;
             col_number = cn - post_adj;
             return ParseResult.OK;
+        }
+
+        static bool UnitAt(string s, int index, string[] units)
+        {
+            if (units != null)
+                foreach (string unit in units)
+                    if ((index + unit.Length <= s.Length) && (s.IndexOf(unit, index, unit.Length) == index))
+                        return true;
+            return false;
         }
 
         // Parse a string of the form "[+-][0-9]" and return ParseResult.OK...
