@@ -405,8 +405,11 @@ namespace EVTARIX.obvoDex.EVM
             {
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.ForeColor = PreviousForeColor[BitPosition];
                 dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.BackColor = PreviousBackColor[BitPosition];
-                dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionForeColor = SelectedSavedForeColor;
-                dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionBackColor = SelectedSavedBackColor;
+                if (dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionBackColor == ColorBack_Hover)
+                {
+                    dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionForeColor = SelectedSavedForeColor;
+                    dataGridView1.Rows[RegAddress].Cells[ColumnBit0 - BitPosition].Style.SelectionBackColor = SelectedSavedBackColor;
+                }
             }
         }
         //==================================================================================
