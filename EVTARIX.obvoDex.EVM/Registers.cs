@@ -603,12 +603,16 @@ namespace EVTARIX.obvoDex.EVM
                 try
                 {
                     byte val = byte.Parse(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), System.Globalization.NumberStyles.HexNumber);
-                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = val.ToString("X2");
                     for (int i = 0; i <= 7; i++)
                     {
                         if (_RegStruct[e.RowIndex].Bit[i].WriteEnabled == true)
                          dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Value = ((val >> i) & 1).ToString();
+                        else if (dataGridView1.Rows[e.RowIndex].Cells[ColumnBit0 - i].Value.ToString() == "1")
+                         val |= (byte)(1 << i);
+                        else
+                         val &= (byte)~(1 << i);
                     }
+                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = val.ToString("X2");
                     StatusObject _StatusObject = new StatusObject();
                     _StatusObject.State = WhatHappened.RegisterValueEdited_ByGrid;
                     _StatusObject.BitPosition = 0;
