@@ -797,7 +797,7 @@ namespace evtarix.usb
 					}
 					display_text += "\nStatus = " + st.ToString();
 					if (st == USBStatus.I2C_Nack_During_Write)
-						display_text += " at byte " + ((int)st & 0x3f).ToString();
+						display_text += " at byte " + (cmd.data[0] & 0x3f).ToString();
 					display_text += "\n";
 					break;
 
